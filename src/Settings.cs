@@ -64,9 +64,9 @@ namespace TorveTro.XMLSettings
 					{
 						// Create the setting and add it.
 						SettingsEntry newEntry = new SettingsEntry(node.Attributes[0].Value, node.ChildNodes[0].Value);
-						// Add throws on a repeated key, and the outer catch then stops loading, so
-						// entries after a duplicate are dropped while earlier ones stay loaded.
-						_Settings.Add(newEntry.Key, newEntry);
+						// A repeated key replaces the earlier entry, so reading again refreshes the
+						// values already loaded.
+						_Settings[newEntry.Key] = newEntry;
 					}
 				}
 			}

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace TorveTro.XMLSettings
 {
@@ -52,9 +53,9 @@ namespace TorveTro.XMLSettings
 			}
 			set
 			{
-				// Stores the type's ToString text; Parse must read the same text back, so the two
-				// must agree on format.
-				_Owner[index] = value.ToString();
+				// Stores the type's text in the invariant culture, which Parse reads back, so a
+				// file reads the same under any culture.
+				_Owner[index] = Convert.ToString(value, CultureInfo.InvariantCulture);
 			}
 		}
 
@@ -71,23 +72,23 @@ namespace TorveTro.XMLSettings
 			// Parse a string representation of type T.
 			if(typeof(T).Equals(typeof(Int32)))
 			{
-				retVal = Int32.Parse(value);
+				retVal = Int32.Parse(value, CultureInfo.InvariantCulture);
 			}
 			else if(typeof(T).Equals(typeof(Int64)))
 			{
-				retVal = Int64.Parse(value);
+				retVal = Int64.Parse(value, CultureInfo.InvariantCulture);
 			}
 			else if(typeof(T).Equals(typeof(Int16)))
 			{
-				retVal = Int16.Parse(value);
+				retVal = Int16.Parse(value, CultureInfo.InvariantCulture);
 			}
 			else if(typeof(T).Equals(typeof(double)))
 			{
-				retVal = double.Parse(value);
+				retVal = double.Parse(value, CultureInfo.InvariantCulture);
 			}
 			else if(typeof(T).Equals(typeof(float)))
 			{
-				retVal = float.Parse(value);
+				retVal = float.Parse(value, CultureInfo.InvariantCulture);
 			}
 			else if(typeof(T).Equals(typeof(bool)))
 			{

@@ -48,6 +48,9 @@ namespace TorveTro.XMLSettings.Tests
 			Assert.Equal(7, settings.Integer["Count"]);
 			Assert.Equal("", settings["Two"]);
 			Assert.Equal("", settings["Empty"]);
+			File.WriteAllText(file, "<Settings><SettingsEntry Key=\"Name\">Tro</SettingsEntry></Settings>");
+			settings.ReadSettings();
+			Assert.Equal("Tro", settings["Name"]);
 
 			string notXml = TempFile();
 			File.WriteAllText(notXml, "not xml at all");
