@@ -86,11 +86,11 @@ namespace TorveTro.XMLSettings
 			XmlTextWriter wrtr = new XmlTextWriter(_FileName, Encoding.Unicode);
 			wrtr.WriteStartDocument(true);
 			wrtr.WriteStartElement("", "Settings", "");
-			foreach(string s in _Settings.Keys)
+			foreach(string key in _Settings.Keys)
 			{
 				wrtr.WriteStartElement("", "SettingsEntry", "");
-				wrtr.WriteAttributeString("", "Key", "", s);
-				wrtr.WriteString(_Settings[s].Value);
+				wrtr.WriteAttributeString("", "Key", "", key);
+				wrtr.WriteString(_Settings[key].Value);
 				wrtr.WriteEndElement();
 			}
 			wrtr.WriteEndElement();
