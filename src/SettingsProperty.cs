@@ -38,18 +38,16 @@ namespace TorveTro.XMLSettings
 			// false for bool.
 			get
 			{
-				T val;
 				try
 				{
 					// Try to parse result as type T.
-					val = Parse(_Owner[index]);
+					return Parse(_Owner[index]);
 				}
 				catch(Exception)
 				{
 					// If parse fails return the default value.
-					val = default(T);
+					return default(T);
 				}
-				return val;
 			}
 			set
 			{
