@@ -1,7 +1,7 @@
 namespace TorveTro.XMLSettings
 {
 	/// <summary>
-	/// Represents a single XMl backed setting.
+	/// Represents a single XML backed setting.
 	/// </summary>
 	public class SettingsEntry
 	{

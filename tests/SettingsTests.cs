@@ -6,7 +6,8 @@ using Xunit;
 namespace TorveTro.XMLSettings.Tests
 {
 	/// <summary>
-	/// Tests the settings jobs through the library's public calls, each on its own temporary file.
+	/// Tests loading, saving, string and typed values through the library's public calls, each on its
+	/// own temporary file.
 	/// </summary>
 	public class SettingsTests : IDisposable
 	{
